@@ -1,0 +1,73 @@
+// Stand-in for the Appodeal Unity plugin and its ad service. Each ad type (3 interstitial,
+// 128 rewarded video) is loaded at start; show of a loaded ad uses it up and calls the listener as
+// the service does on a watched ad; show with none loaded shows nothing; isLoaded loads the next.
+using System.Collections.Generic;
+using AppodealAds.Unity.Common;
+
+namespace AppodealAds.Unity.Common
+{
+    public interface IInterstitialAdListener
+    {
+        void onInterstitialLoaded(bool isPrecache);
+        void onInterstitialFailedToLoad();
+        void onInterstitialShown();
+        void onInterstitialClicked();
+        void onInterstitialClosed();
+    }
+
+    public interface IRewardedVideoAdListener
+    {
+        void onRewardedVideoLoaded();
+        void onRewardedVideoFailedToLoad();
+        void onRewardedVideoShown();
+        void onRewardedVideoFinished(int amount, string name);
+        void onRewardedVideoClosed(bool isFinished);
+    }
+}
+
+namespace AppodealAds.Unity.Api
+{
+    public class Appodeal
+    {
+        const int INTERSTITIAL = 3;
+        const int REWARDED_VIDEO = 128;
+        // The reward set for the placement on the service's dashboard.
+        const int RewardAmount = 1;
+        const string RewardName = "coins";
+
+        static readonly HashSet<int> loaded = new HashSet<int> { INTERSTITIAL, REWARDED_VIDEO };
+        static IInterstitialAdListener interstitialListener;
+        static IRewardedVideoAdListener rewardedVideoListener;
+
+        public static void setInterstitialCallbacks(IInterstitialAdListener listener) => interstitialListener = listener;
+
+        public static void setRewardedVideoCallbacks(IRewardedVideoAdListener listener) => rewardedVideoListener = listener;
+
+        public static bool isLoaded(int adTypes)
+        {
+            if (loaded.Add(adTypes))
+            {
+                if (adTypes == INTERSTITIAL) interstitialListener?.onInterstitialLoaded(false);
+                if (adTypes == REWARDED_VIDEO) rewardedVideoListener?.onRewardedVideoLoaded();
+            }
+            return true;
+        }
+
+        public static bool show(int adTypes)
+        {
+            if (!loaded.Remove(adTypes)) return false;
+            if (adTypes == INTERSTITIAL)
+            {
+                interstitialListener?.onInterstitialShown();
+                interstitialListener?.onInterstitialClosed();
+            }
+            if (adTypes == REWARDED_VIDEO)
+            {
+                rewardedVideoListener?.onRewardedVideoShown();
+                rewardedVideoListener?.onRewardedVideoFinished(RewardAmount, RewardName);
+                rewardedVideoListener?.onRewardedVideoClosed(true);
+            }
+            return true;
+        }
+    }
+}
