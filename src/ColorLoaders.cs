@@ -35,6 +35,7 @@ public class ColorLoaders : MonoBehaviour {
                 break;
 
         }
+        _car.GetComponent<MeshRenderer>().material = mat;
     }
 
     

@@ -8,7 +8,7 @@ public class ColorPicker1 : MonoBehaviour {
 
     public void SetColor(int ID)
     {
-        PlayerPrefs.SetInt("TruckColors" + PlayerPrefs.GetInt("SelectedVehicle").ToString(), ID);
+        PlayerPrefs.SetInt("TruckColor" + PlayerPrefs.GetInt("SelectedVehicle").ToString(), ID);
         GameObject.FindGameObjectWithTag("Wheels").GetComponentInChildren<ColorLoaders>().mat.color = Colors[ID];
 
 

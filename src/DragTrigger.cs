@@ -128,8 +128,9 @@ public class DragTrigger : Photon.MonoBehaviour {
     {
         if (Player1 != null && Player2 != null)
         {
-            // Unlike DragManager, timer is never set to true in this class, so the countdown only
-            // runs once something else turns it on.
+            // The countdown starts while both slots are held and no race is under way; Go stays
+            // true after -3, so it stays stopped until Reset.
+            if (Go == false) timer = true;
             if (timer) //ЕСЛИ ИГРОКИ ЕСТЬ И АКТИВЕН ТАЙМЕР
             {
                 time -= Time.deltaTime; //ТАЙМЕР
