@@ -41,7 +41,7 @@ public static class PhotonNetwork
     public static bool isMasterClient;
     public static string playerName = "";
 
-    public static void Disconnect() => Debug.Log("PhotonNetwork: disconnected as " + playerName);
+    public static void Disconnect() => Debug.Log("PhotonNetwork: disconnected");
 }
 
 public class PhotonStream

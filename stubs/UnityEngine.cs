@@ -231,9 +231,17 @@ namespace UnityEngine
         const string FileName = "PlayerPrefs.txt";
         static Dictionary<string, string> keys;
 
-        static Dictionary<string, string> Keys => keys ??= File.Exists(FileName)
-            ? File.ReadAllLines(FileName).Where(l => l.Contains('=')).ToDictionary(l => l.Split('=')[0], l => l.Substring(l.IndexOf('=') + 1))
-            : new Dictionary<string, string>();
+        static Dictionary<string, string> Keys
+        {
+            get
+            {
+                if (keys != null) return keys;
+                keys = new Dictionary<string, string>();
+                foreach (string line in File.Exists(FileName) ? File.ReadAllLines(FileName) : new string[0])
+                    if (line.Contains('=')) keys[line.Substring(0, line.IndexOf('='))] = line.Substring(line.IndexOf('=') + 1);
+                return keys;
+            }
+        }
 
         public static int GetInt(string key, int defaultValue = 0) => Keys.TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue;
         public static void SetInt(string key, int value) => Keys[key] = value.ToString();
