@@ -87,6 +87,10 @@ public static class Program
 
     static void Touch(GameObject o, string message, GameObject other) => o.SendMessage(message, other.GetComponent<Collider>());
 
+    /// <summary>NAME enters the zone of that name, -NAME leaves it.</summary>
+    static void Zone(GameObject o, string word) =>
+        Touch(o, word.StartsWith("-") ? "OnTriggerExit" : "OnTriggerEnter", Add<Collider>(word.TrimStart('-')).gameObject);
+
     static void Colour(string[] words)
     {
         GameObject[] trucks = Copies("Truck", 1, o =>
@@ -220,9 +224,8 @@ public static class Program
         kill.PlayerUi = car.GetComponent<PlayerInfo>();
         foreach (string word in words)
         {
-            string zone = word.TrimStart('-');
-            Touch(car, word.StartsWith("-") ? "OnTriggerExit" : "OnTriggerEnter", Add<Collider>(zone).gameObject);
-            Console.WriteLine($"{(word.StartsWith("-") ? "leaves" : "enters")} {zone}: warning {On(kill.Warning)} \"{kill._warning.text}\", " +
+            Zone(car, word);
+            Console.WriteLine($"{(word.StartsWith("-") ? "leaves" : "enters")} {word.TrimStart('-')}: warning {On(kill.Warning)} \"{kill._warning.text}\", " +
                 $"health {kill.Car.curHealth}, car at {car.transform.position}, BIGWHEEL panel {On(kill.BIGWHEEL)}");
         }
     }
@@ -346,7 +349,7 @@ public static class Program
         {
             string button = word == "off" ? "_Cargo_Off_button" : $"_Cargo{word}_button";
             if (word == "off" || word.Length == 1 && word[0] >= '1' && word[0] <= '4') trailers[0].SendMessage(button);
-            else Touch(trailers[0], word.StartsWith("-") ? "OnTriggerExit" : "OnTriggerEnter", Add<Collider>(word.TrimStart('-')).gameObject);
+            else Zone(trailers[0], word);
             Console.WriteLine($"{word}: load panel {On(owner._Cargo_Panel)}");
             foreach (gruz load in trailers.Select(t => t.GetComponent<gruz>()))
             {

@@ -23,11 +23,7 @@ public class PhotonView : Photon.MonoBehaviour
         foreach (GameObject copy in GameObject.live.Where(o => o.GetComponent<PhotonView>()?.viewID == viewID).ToList())
         {
             foreach (UnityEngine.MonoBehaviour script in copy.components.OfType<UnityEngine.MonoBehaviour>())
-            {
-                if (script.GetType().GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                    .Any(m => m.Name == methodName && m.IsDefined(typeof(PunRPC), false)))
-                    Engine.Call(script, methodName, parameters);
-            }
+                Engine.Call(script, methodName, parameters, typeof(PunRPC));
         }
     }
 }

@@ -93,10 +93,11 @@ namespace UnityEngine
     /// <summary>The engine's part: messages by name, and one frame at a time as Unity's player loop plays it.</summary>
     public static class Engine
     {
-        internal static void Call(object target, string methodName, object[] args)
+        /// <summary>Calls the method of that name, private ones too; with a marker, only a method that carries that attribute.</summary>
+        internal static void Call(object target, string methodName, object[] args, Type marker = null)
         {
             MethodInfo method = target.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
-                .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length);
+                .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length && (marker == null || m.IsDefined(marker, false)));
             try { method?.Invoke(target, args); }
             catch (TargetInvocationException e) { throw e.InnerException; }
         }
@@ -295,8 +296,6 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    using System.Collections.Generic;
-
     public static class SceneManager
     {
         internal static int loadedIndex;
