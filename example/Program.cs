@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using AppodealAds.Unity.Api;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -179,6 +180,8 @@ public static class Program
             Touch(script.gameObject, "OnTriggerExit", cars["Ann"]);
             Touch(script.gameObject, "OnTriggerExit", cars["Bob"]);
             Show("Ann and Bob drive off");
+            Enter("Ann");
+            Console.WriteLine($"Ann's car active {cars["Ann"].activeSelf}");
         }
         foreach (string player in words)
         {
@@ -255,10 +258,10 @@ public static class Program
         for (int s = 1; s <= seconds; s++)
         {
             Engine.Frame(1);
-            if (s % 10 != 0 && s != seconds) continue;
             PhotonStream stream = new PhotonStream(true, null);
             suns[0].SendMessage("OnPhotonSerializeView", stream, new PhotonMessageInfo());
             suns[1].SendMessage("OnPhotonSerializeView", new PhotonStream(false, stream.ToArray()), new PhotonMessageInfo());
+            if (s % 10 != 0 && s != seconds) continue;
             Console.WriteLine($"{s} s: master's light {suns[0].GetComponent<Light>().intensity:0.00}, other client's {suns[1].GetComponent<Light>().intensity:0.00}, " +
                 $"fog {RenderSettings.fogColor}, ambient {RenderSettings.ambientSkyColor}");
         }
@@ -401,7 +404,7 @@ public static class Program
         SceneManager.sceneLoaded -= Build;
     }
 
-    /// <summary>One visit of the reward lobby; WORDS: how many videos are watched.</summary>
+    /// <summary>One visit of the reward lobby; WORDS: how many videos are shown, and "closed" if the viewer closes each early.</summary>
     static void Rewards(string[] words)
     {
         revardlobby lobby = Add<revardlobby>("Reward lobby");
@@ -416,13 +419,14 @@ public static class Program
         void Show(string step) => Console.WriteLine($"{step}: tier {lobby.id} pays {lobby.money}, buttons on: " +
             string.Join(" ", tiers.Where(t => t.interactable).Select(t => t.gameObject.name).DefaultIfEmpty("none")) + $", free {lobby.free.interactable}, video panel {On(lobby.admob)}, " +
             $"restart panel {On(lobby.RestartPanel)}, TotalCoins {PlayerPrefs.GetInt("TotalCoins")}, saved tier {PlayerPrefs.GetInt("revards1")}");
+        Appodeal.viewerClosesEarly = words.Contains("closed");
         Engine.Frame(0);
         Show("lobby opens");
         for (int video = 1; video <= Number(words); video++)
         {
             Engine.Frame(0);
             lobby.pokaz();
-            Show($"video {video} watched");
+            Show($"video {video} {(Appodeal.viewerClosesEarly ? "closed early" : "watched")}");
         }
     }
 }

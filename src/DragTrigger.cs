@@ -63,7 +63,7 @@ public class DragTrigger : Photon.MonoBehaviour {
                     _drag_finish_trigger._P2 = Player2;
                 }
             }
-            else if (other.gameObject.tag == "Player" && other.gameObject != Player1 | Player2) // Под защиту команды тупиков
+            else if (other.gameObject.tag == "Player" && other.gameObject != Player1 && other.gameObject != Player2) // Под защиту команды тупиков
             {
                 ExtraPlayer = other.gameObject;
                 // An extra player is deactivated rather than moved.

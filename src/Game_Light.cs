@@ -61,7 +61,7 @@ public class Game_Light : Photon.MonoBehaviour {
     void Update()
     {
         // The sounds fire on the crossing of zero, which non-master clients see through the synced
-        // intensity; night_bool and day_bool are set only on the master, though.
+        // intensity, so every client arms them from the intensity it sees, once per crossing.
         if(night_bool == true && light.intensity < 0)
         {
             night_bool = false;
@@ -75,6 +75,8 @@ public class Game_Light : Photon.MonoBehaviour {
             GetComponent<AudioSource>().clip = cock_sound;
             GetComponent<AudioSource>().Play();
         }
+        night_bool = light.intensity > 0;
+        day_bool = light.intensity <= 0;
 
         if (PhotonNetwork.isMasterClient)
         {
@@ -85,7 +87,6 @@ public class Game_Light : Photon.MonoBehaviour {
                 // Intensity falls 0.05 per second, so from 3 it takes 60 seconds to reach 0.
                 light.intensity -= Time.deltaTime * 0.05f;
                 RenderSettings.ambientSkyColor = Al_Day_Night;
-                night_bool = true;
 
                 if (light.intensity <= 0f)
                 {
@@ -101,7 +102,6 @@ public class Game_Light : Photon.MonoBehaviour {
             if (began_day)
             {
                 light.intensity += Time.deltaTime * 0.05f;
-                day_bool = true;
                 // The day fog and ambient are applied only inside the 0.2 to 0.8 band, so they
                 // switch over once while brightening.
                 if (light.intensity >= 0.2f && light.intensity <= 0.8f)

@@ -152,8 +152,9 @@ public class TerrainQuality : MonoBehaviour
         idgrass = PlayerPrefs.GetInt("GrassID");
         idpixel = PlayerPrefs.GetInt("pixelID");
         iddistance = PlayerPrefs.GetInt("distID");
-        // This is not a level index; the value goes straight into the camera's far clip distance.
-        idRenDist = PlayerPrefs.GetInt("RenderDist");
+        // This is not a level index; the value goes straight into the camera's far clip distance,
+        // and with none saved the camera keeps its own.
+        idRenDist = PlayerPrefs.GetInt("RenderDist", (int)camera.farClipPlane);
         idPart = PlayerPrefs.GetInt("PartID");
 
         nastr_idwater();

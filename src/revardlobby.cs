@@ -4,8 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Reward lobby with five coin tiers saved under "revards1". Each rewarded-video close pays the
-/// current tier and advances it.
+/// Reward lobby with five coin tiers saved under "revards1". Each rewarded video watched to the
+/// end pays the current tier and advances it.
 /// </summary>
 public class revardlobby : MonoBehaviour, IRewardedVideoAdListener
 {
@@ -161,7 +161,7 @@ public class revardlobby : MonoBehaviour, IRewardedVideoAdListener
     {
 
 
-        restarts();
+        if (isFinished) restarts();
         
         Debug.Log("Rewarded Video closed, finished:" + isFinished);
     }

@@ -1,6 +1,7 @@
 // Stand-in for the Appodeal Unity plugin and its ad service. Each ad type (3 interstitial,
 // 128 rewarded video) is loaded at start; show of a loaded ad uses it up and calls the listener as
-// the service does on a watched ad; show with none loaded shows nothing; isLoaded loads the next.
+// the service does on a watched ad (or, when the viewer closes it early, without the reward);
+// show with none loaded shows nothing; isLoaded loads the next.
 using System.Collections.Generic;
 using AppodealAds.Unity.Common;
 
@@ -38,6 +39,8 @@ namespace AppodealAds.Unity.Api
         static readonly HashSet<int> loaded = new HashSet<int> { INTERSTITIAL, REWARDED_VIDEO };
         static IInterstitialAdListener interstitialListener;
         static IRewardedVideoAdListener rewardedVideoListener;
+        // The viewer's part: set by the example when the viewer closes each video before its end.
+        public static bool viewerClosesEarly;
 
         public static void setInterstitialCallbacks(IInterstitialAdListener listener) => interstitialListener = listener;
 
@@ -64,8 +67,8 @@ namespace AppodealAds.Unity.Api
             if (adTypes == REWARDED_VIDEO)
             {
                 rewardedVideoListener?.onRewardedVideoShown();
-                rewardedVideoListener?.onRewardedVideoFinished(RewardAmount, RewardName);
-                rewardedVideoListener?.onRewardedVideoClosed(true);
+                if (!viewerClosesEarly) rewardedVideoListener?.onRewardedVideoFinished(RewardAmount, RewardName);
+                rewardedVideoListener?.onRewardedVideoClosed(!viewerClosesEarly);
             }
             return true;
         }

@@ -63,7 +63,7 @@ public class JobTests
     {
         Sees(Run("dragnet", "Bob"), "Cid's car at (10.00, 0.00, 0.00), active False", "9 s: slots [Ann] [Bob], digit 4, PreStart off, Trig on, finish off, Win1 off, Win2 off, Go False",
             "10 s: slots [Ann] [Bob], digit 5, PreStart on, Trig off, finish off, Win1 off, Win2 off, Go True", "13 s: slots [Ann] [Bob], digit 1, PreStart on, Trig on, finish on",
-            "Ann and Bob drive off: slots [Ann] [Bob]", "Bob reaches the finish: slots [Ann] [Bob], digit 1, PreStart on, Trig on, finish off, Win1 off, Win2 on",
+            "Ann and Bob drive off: slots [Ann] [Bob]", "Ann's car active True", "Bob reaches the finish: slots [Ann] [Bob], digit 1, PreStart on, Trig on, finish off, Win1 off, Win2 on",
             "Reset button: slots [] [], digit 1, PreStart off, Trig on, finish off, Win1 off, Win2 off, Go False");
     }
 
@@ -77,10 +77,14 @@ public class JobTests
             "enters Kill: warning on \"You Kill the engine\", health 0, car at (0.00, 0.00, -50.00)", "enters BIGWHEEL: warning on \"You Kill the engine\", health 0, car at (0.00, 0.00, -50.00), BIGWHEEL panel on");
 
     [Fact]
-    public void DayNight_FallsToNightAndClimbsBackOnBothClients() =>
-        Sees(Run("daynight", "110"), "Sun (owner) plays wolf", "Sun (owner) plays cock", "50 s: master's light 0.60, other client's 0.60",
+    public void DayNight_FallsToNightAndClimbsBackOnBothClients()
+    {
+        string output = Run("daynight", "110");
+        Sees(output, "Sun (owner) plays wolf\nSun (other client) plays wolf", "Sun (owner) plays cock\nSun (other client) plays cock", "50 s: master's light 0.60, other client's 0.60",
             "70 s: master's light 0.10, other client's 0.10, fog RGBA(0.050, 0.050, 0.200, 1.000), ambient RGBA(0.100, 0.100, 0.300, 1.000)",
             "110 s: master's light 2.10, other client's 2.10, fog RGBA(0.800, 0.900, 1.000, 1.000), ambient RGBA(1.000, 1.000, 1.000, 1.000)");
+        Assert.Equal(2, output.Split("plays cock").Length - 1);
+    }
 
     [Fact]
     public void Owner_SeesTheObjectOnItsOwnCopyOnly() =>
@@ -134,6 +138,7 @@ public class JobTests
     {
         PlayerPrefs.SetInt("TotalCoins", 1000);
         PlayerPrefs.SetInt("revards1", 2);
+        Sees(Run("rewards", "1", "closed"), "video 1 closed early: tier 2 pays 7000, buttons on: tier 3, free True, video panel on, restart panel off, TotalCoins 1000, saved tier 2");
         Sees(Run("rewards", "1"), "lobby opens: tier 2 pays 7000, buttons on: tier 3, free True, video panel on, restart panel off",
             "video 1 watched: tier 2 pays 7000, buttons on: tier 3, free True, video panel on, restart panel on, TotalCoins 8000, saved tier 3");
     }
@@ -172,9 +177,9 @@ public class JobTests
     }
 
     [Fact]
-    public void Quality_ALevelNoBranchTakesLeavesTheTerrainAsItWas()
+    public void Quality_ALevelNoBranchTakesOrAnUnsavedRenderDistLeavesThingsAsTheyWere()
     {
         foreach (string key in new[] { "WaterID", "GrassID", "pixelID", "distID" }) PlayerPrefs.SetInt(key, 3);
-        Assert.Contains("water shown: low water good water high water; grass drawn True, distance 80, density 1, grass sun on; terrain pixel error 5, basemap distance 1000", Run("quality"));
+        Assert.Contains("water shown: low water good water high water; grass drawn True, distance 80, density 1, grass sun on; terrain pixel error 5, basemap distance 1000, heightmap True; camera far clip 1000", Run("quality"));
     }
 }
