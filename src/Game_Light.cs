@@ -75,8 +75,8 @@ public class Game_Light : Photon.MonoBehaviour {
             GetComponent<AudioSource>().clip = cock_sound;
             GetComponent<AudioSource>().Play();
         }
-        night_bool = light.intensity > 0;
-        day_bool = light.intensity <= 0;
+        if (light.intensity > 0) night_bool = true;
+        if (light.intensity <= 0) day_bool = true;
 
         if (PhotonNetwork.isMasterClient)
         {
