@@ -17,7 +17,7 @@ public class interappodeal : MonoBehaviour, IInterstitialAdListener
     }
     public void pokaz()
     {
-          Appodeal.show(3);
+          Appodeal.show(Appodeal.INTERSTITIAL);
     }
 
 

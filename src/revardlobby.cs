@@ -54,8 +54,8 @@ public class revardlobby : MonoBehaviour, IRewardedVideoAdListener
     }
     public void pokaz()
     {
-        Appodeal.show(128);
-        Appodeal.show(128); 
+        Appodeal.show(Appodeal.REWARDED_VIDEO);
+        Appodeal.show(Appodeal.REWARDED_VIDEO); 
 
     }
    
@@ -66,7 +66,7 @@ public class revardlobby : MonoBehaviour, IRewardedVideoAdListener
 
         // Nothing changes until a video is loaded, so the buttons keep their Inspector state until
         // then.
-        if (Appodeal.isLoaded(128) == true)
+        if (Appodeal.isLoaded(Appodeal.REWARDED_VIDEO) == true)
         {
             free.interactable=true;
 

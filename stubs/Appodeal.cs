@@ -30,8 +30,8 @@ namespace AppodealAds.Unity.Api
 {
     public class Appodeal
     {
-        const int INTERSTITIAL = 3;
-        const int REWARDED_VIDEO = 128;
+        public const int INTERSTITIAL = 3;
+        public const int REWARDED_VIDEO = 128;
         // The reward set for the placement on the service's dashboard.
         const int RewardAmount = 1;
         const string RewardName = "coins";
