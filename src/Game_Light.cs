@@ -130,12 +130,12 @@ public class Game_Light : Photon.MonoBehaviour {
     void OnPhotonSerializeView(PhotonStream stream, PhotonMessageInfo info)
     {
 
-        float x = light.intensity;
-        stream.Serialize(ref x);
+        float intensity = light.intensity;
+        stream.Serialize(ref intensity);
 
         if (stream.isReading)
         {
-            light.intensity = x;
+            light.intensity = intensity;
             Debug.Log("?????");
         }
 

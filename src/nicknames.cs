@@ -30,10 +30,7 @@ public class nicknames : Photon.MonoBehaviour
         {
 
             // The upper bound is exclusive, giving 0 to 99979.
-            int num = UnityEngine.Random.Range(0, 99980);
-            
-            string key = "Player" + num;
-            PlayerPrefs.SetString("PlayerName", key);
+            PlayerPrefs.SetString("PlayerName", "Player" + UnityEngine.Random.Range(0, 99980));
             PlayerPrefs.Save();
 
         }
